@@ -151,7 +151,13 @@ namespace SyreRio.Extensions.Extensions
             var cryptoStream = new CryptoStream(encryptedMsrteam, decryptor, CryptoStreamMode.Read);
             var plainTextBytes = new byte[valueToDecryptBytes.Length];
 
-            var decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+            var decryptedByteCount = 0;
+            int readByteCount;
+
+            while ((readByteCount = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+            {
+                decryptedByteCount += readByteCount;
+            }
 
             encryptedMsrteam.Close();
             cryptoStream.Close();
