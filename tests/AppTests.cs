@@ -5,6 +5,7 @@ using System.Threading;
 using Acr.UserDialogs;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
+using Xamarin.Forms;
 using Xunit;
 using ZenteVik;
 
@@ -55,6 +56,15 @@ public class AppTests
         phone.Do("offline");
         phone.Do("fail https://zentevik.pl/blad");
         Assert.Same(phone.Page.StackLayoutNoInternet, phone.Page.Content);
+
+        // Online, a site that keeps failing is reloaded once, not over and over.
+        phone.Do("online");
+        var model = new MainPageModel();
+        var reloads = 0;
+        var failed = new WebNavigatedEventArgs(WebNavigationEvent.Refresh, null, "https://zentevik.pl/", WebNavigationResult.Failure);
+        model.RefreshHandler += (sender, e) => { if (++reloads < 5) model.Navigated(model, failed); };
+        model.Navigated(model, failed);
+        Assert.Equal(1, reloads);
     }
 
     [Fact]

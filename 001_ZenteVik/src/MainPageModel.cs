@@ -66,6 +66,8 @@ namespace ZenteVik
         public EventHandler RefreshHandler;
         public EventHandler ChangeView;
 
+        private bool reloadedAfterFailure;
+
         private bool refreshIsBusy;
         public bool RefreshIsBusy
         {
@@ -100,17 +102,19 @@ namespace ZenteVik
                 if(e.Result == WebNavigationResult.Success)
                 {
                     LastUrl = e.Url;
+                    reloadedAfterFailure = false;
                 }
                 
                 // On a failed load, reconnect status decides the view; if the network is actually
-                // up the page is reloaded once more.
+                // up the page is reloaded once more, and a failed reload is not reloaded again.
                 if (e.Result != WebNavigationResult.Success)
                 {
                     CheckInternet();
                     ChangeView?.Invoke(null, null);
 
-                    if (IsInternetConnection == true)
+                    if (IsInternetConnection == true && !reloadedAfterFailure)
                     {
+                        reloadedAfterFailure = true;
                         RefreshHandler?.Invoke(null, null);
                     }
                 }
