@@ -150,6 +150,9 @@ public class LibraryTests
         var collection = new ObservableCollection<string> { "c", "a", "b" };
         collection.Sort(string.CompareOrdinal);
         Assert.Equal(new[] { "a", "b", "c" }, collection);
+        var duplicates = new ObservableCollection<int> { 3, 0, 1, 0, 2 };
+        duplicates.Sort((x, y) => x.CompareTo(y));
+        Assert.Equal(new[] { 0, 0, 1, 2, 3 }, duplicates);
 
         Assert.True("Zente Vik".Contains("vik", StringComparison.OrdinalIgnoreCase));
         Assert.False("Zente Vik".Contains("vik", StringComparison.Ordinal));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace SyreRio.Extensions.Extensions
 {
@@ -13,7 +14,7 @@ namespace SyreRio.Extensions.Extensions
 
             for (int i = 0; i < sortableList.Count; i++)
             {
-                collection.Move(collection.IndexOf(sortableList[i]), i);
+                collection.Move(collection.Skip(i).ToList().IndexOf(sortableList[i]) + i, i);
             }
         }
     }
