@@ -32,6 +32,13 @@ public class LibraryTests
         public string City { get; set; } = "Kraków";
     }
 
+    public class PersonCard
+    {
+        public string Name { get; set; }
+        public string Age { get; set; }
+        public int NameLength => Name.Length;
+    }
+
     [Fact]
     public async Task InitializerGivesTheOneInstance()
     {
@@ -52,6 +59,13 @@ public class LibraryTests
         extensions.CopyClass.CopyObject(source, ref byJson, CopyObjectMethod.Json);
         Assert.Equal(("Ola", 41), (byJson.Name, byJson.Age));
         Assert.NotSame(source, byJson);
+
+        // A property of another type or a get-only one is left, and the rest is still copied.
+        var card = new PersonCard { Age = "trzydzieści" };
+        extensions.CopyClass.CopyObject(new Person { Name = "Ala", Age = 30 }, ref card, CopyObjectMethod.Property);
+        var copy = new PersonCard();
+        extensions.CopyClass.CopyObject(card, ref copy, CopyObjectMethod.Property);
+        Assert.Equal(("Ala", "trzydzieści"), (copy.Name, copy.Age));
     }
 
     [Fact]

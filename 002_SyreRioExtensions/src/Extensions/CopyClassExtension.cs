@@ -64,7 +64,10 @@ namespace SyreRio.Extensions.Extensions
                 {
                     var destPropertyInfo = destType.GetProperty(sourcePropertyInfo.Name);
 
-                    if (destPropertyInfo != null)
+                    // Only a writable, unindexed property of a type that takes the source's value is copied.
+                    if (destPropertyInfo != null && destPropertyInfo.CanWrite
+                        && destPropertyInfo.GetIndexParameters().Length == 0 && sourcePropertyInfo.GetIndexParameters().Length == 0
+                        && destPropertyInfo.PropertyType.IsAssignableFrom(sourcePropertyInfo.PropertyType))
                     {
                         destPropertyInfo.SetValue(destObject, sourcePropertyInfo.GetValue(sourceObject, null), null);
                     }
