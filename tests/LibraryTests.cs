@@ -82,13 +82,12 @@ public class LibraryTests
     }
 
     [Fact]
-    public void AnInitAfterTheFirstUseKeepsTheDefaultKey()
+    public void EncryptRefusesTheDefaultKeyBeforeInit()
     {
         var used = new CryptographySimpleExtension();
-        var secret = used.Encrypt("tekst");
+        Assert.Throws<Exception>(() => used.Encrypt("tekst"));
         used.Init("pass", "salt");
-        Assert.Equal(secret, used.Encrypt("tekst"));
-        Assert.Equal("tekst", new CryptographySimpleExtension().Decrypt(secret));
+        Assert.Equal("tekst", used.Decrypt(used.Encrypt("tekst")));
     }
 
     [Fact]

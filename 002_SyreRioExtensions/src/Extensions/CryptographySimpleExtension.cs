@@ -103,9 +103,9 @@ namespace SyreRio.Extensions.Extensions
 
         private string PrivateEncrypt(string valueToEncrypt)
         {
-            if (!this.isDefaultInit && this.isFirstInit)
+            if (this.isFirstInit)
             {
-                this.isDefaultInit = true;
+                throw new Exception("CryptographySimpleExtension.Encrypt(string valueToEncrypt) - call Init(string passPharse, string salt) first: the default pass phrase and salt are in the code");
             }
 
             var initVectorBytes = Encoding.ASCII.GetBytes(this.initVector);
