@@ -48,6 +48,8 @@ namespace SyreRio.Extensions.Extensions
                     await Task.Delay(100);
                 }
 
+                proc.Dispose();
+
                 return string.IsNullOrEmpty(result) ? string.Empty : result;
             }
             catch (Exception e)
