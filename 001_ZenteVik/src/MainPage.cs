@@ -131,9 +131,9 @@ namespace ZenteVik
 
             ViewModel.ChangeView?.Invoke(null, null);
             
-            // Permission prompts run off the appearing call so page display is not held up; the
-            // returned task is discarded and any failure inside is swallowed per permission.
-            var ignored = Task.Factory.StartNew(async () =>
+            // Permission prompts run after the appearing call so page display is not held up, on the
+            // main thread where their alerts can be shown; any failure inside is swallowed per permission.
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 await Premissions();
             });

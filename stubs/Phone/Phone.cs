@@ -25,7 +25,8 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
     readonly TextWriter output;
     readonly List<string> history = new List<string>();
     readonly List<AlertArguments> alerts = new List<AlertArguments>();
-    int timers;
+    // Timers and main-thread actions that have yet to run.
+    int pending;
     bool busy = true;
     bool rendered;
 
@@ -138,7 +139,7 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
 
     void Settle()
     {
-        while (Volatile.Read(ref timers) > 0) Thread.Sleep(10);
+        while (Volatile.Read(ref pending) > 0) Thread.Sleep(10);
         Thread.Sleep(200);
         busy = false;
         Show();
@@ -189,11 +190,25 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
     // The main thread is whoever holds the ui lock.
     public bool IsInvokeRequired => !Monitor.IsEntered(ui);
 
-    public void BeginInvokeOnMainThread(Action action) => Task.Run(() => { lock (ui) action(); });
+    public void BeginInvokeOnMainThread(Action action)
+    {
+        Interlocked.Increment(ref pending);
+        Task.Run(() =>
+        {
+            try
+            {
+                lock (ui) action();
+            }
+            finally
+            {
+                Interlocked.Decrement(ref pending);
+            }
+        });
+    }
 
     public void StartTimer(TimeSpan interval, Func<bool> callback)
     {
-        Interlocked.Increment(ref timers);
+        Interlocked.Increment(ref pending);
         Task.Run(async () =>
         {
             try
@@ -207,7 +222,7 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
             }
             finally
             {
-                Interlocked.Decrement(ref timers);
+                Interlocked.Decrement(ref pending);
             }
         });
     }
