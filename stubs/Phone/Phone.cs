@@ -26,7 +26,7 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
     readonly List<string> history = new List<string>();
     readonly List<AlertArguments> alerts = new List<AlertArguments>();
     // Timers and main-thread actions that have yet to run.
-    int pending;
+    int pendingWork;
     bool busy = true;
     bool rendered;
 
@@ -139,7 +139,7 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
 
     void Settle()
     {
-        while (Volatile.Read(ref pending) > 0) Thread.Sleep(10);
+        while (Volatile.Read(ref pendingWork) > 0) Thread.Sleep(10);
         Thread.Sleep(200);
         busy = false;
         Show();
@@ -190,39 +190,35 @@ public class Phone : IPlatformServices, ISystemResourcesProvider, IToastPopUp
     // The main thread is whoever holds the ui lock.
     public bool IsInvokeRequired => !Monitor.IsEntered(ui);
 
-    public void BeginInvokeOnMainThread(Action action)
+    public void BeginInvokeOnMainThread(Action action) => Pend(() =>
     {
-        Interlocked.Increment(ref pending);
-        Task.Run(() =>
-        {
-            try
-            {
-                lock (ui) action();
-            }
-            finally
-            {
-                Interlocked.Decrement(ref pending);
-            }
-        });
-    }
+        lock (ui) action();
+        return Task.CompletedTask;
+    });
 
-    public void StartTimer(TimeSpan interval, Func<bool> callback)
+    public void StartTimer(TimeSpan interval, Func<bool> callback) => Pend(async () =>
     {
-        Interlocked.Increment(ref pending);
+        bool again;
+        do
+        {
+            await Task.Delay(interval);
+            lock (ui) again = callback();
+        } while (again);
+    });
+
+    /// <summary>Runs work off the caller's thread, and Settle waits for it to end.</summary>
+    void Pend(Func<Task> work)
+    {
+        Interlocked.Increment(ref pendingWork);
         Task.Run(async () =>
         {
             try
             {
-                bool again;
-                do
-                {
-                    await Task.Delay(interval);
-                    lock (ui) again = callback();
-                } while (again);
+                await work();
             }
             finally
             {
-                Interlocked.Decrement(ref pending);
+                Interlocked.Decrement(ref pendingWork);
             }
         });
     }
