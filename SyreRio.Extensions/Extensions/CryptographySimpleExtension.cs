@@ -147,8 +147,8 @@ namespace SyreRio.Extensions.Extensions
             var symmetricKey = new RijndaelManaged() { Mode = CipherMode.CBC };
 
             var decryptor = symmetricKey.CreateDecryptor(keyBytes, initVectorBytes);
-            var encryptedMsrteam = new MemoryStream(valueToDecryptBytes);
-            var cryptoStream = new CryptoStream(encryptedMsrteam, decryptor, CryptoStreamMode.Read);
+            var encryptedMemoryStream = new MemoryStream(valueToDecryptBytes);
+            var cryptoStream = new CryptoStream(encryptedMemoryStream, decryptor, CryptoStreamMode.Read);
             var plainTextBytes = new byte[valueToDecryptBytes.Length];
 
             var decryptedByteCount = 0;
@@ -159,7 +159,7 @@ namespace SyreRio.Extensions.Extensions
                 decryptedByteCount += readByteCount;
             }
 
-            encryptedMsrteam.Close();
+            encryptedMemoryStream.Close();
             cryptoStream.Close();
 
             var decryptStr = Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);

@@ -70,17 +70,17 @@ namespace SyreRio.Extensions.Extensions
                     return false;
                 }
 
-                var takekPID = "tasklist /v /fi \"imagename EQ " + procesFullName + "\" /FO LIST | FIND \"PID:\"";
+                var takePID = "tasklist /v /fi \"imagename EQ " + procesFullName + "\" /FO LIST | FIND \"PID:\"";
 
-                var takekPIDResult = await this.ExecuteCommand(takekPID);
+                var takePIDResult = await this.ExecuteCommand(takePID);
 
-                if (string.IsNullOrEmpty(takekPIDResult))
+                if (string.IsNullOrEmpty(takePIDResult))
                 {
                     Console.Write("WindowsCMDExtension.KillProces(string procesFullName) can't find process by name: " + procesFullName);
                     return false;
                 }
 
-                var firstLine = takekPIDResult.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
+                var firstLine = takePIDResult.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
 
                 var result = new string(firstLine.Where(char.IsDigit).ToArray());
 
