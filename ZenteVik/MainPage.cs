@@ -169,8 +169,7 @@ namespace ZenteVik
                 {
                     if (answer.Result == true)
                     {
-                        var p = System.Diagnostics.Process.GetCurrentProcess();
-                        p.Kill();
+                        System.Diagnostics.Process.GetCurrentProcess().Kill();
                         return true;
                     }
                     return true;
@@ -188,8 +187,7 @@ namespace ZenteVik
                 {
                     if(answer.Result == true)
                     {
-                        var p = System.Diagnostics.Process.GetCurrentProcess();
-                        p.Kill();
+                        System.Diagnostics.Process.GetCurrentProcess().Kill();
                     }
                 });
             }

@@ -127,9 +127,7 @@ namespace SyreRio.Extensions.Extensions
             memoryStream.Close();
             cryptoStream.Close();
 
-            var encryptStr = Convert.ToBase64String(encryptBytes);
-
-            return encryptStr;
+            return Convert.ToBase64String(encryptBytes);
         }
 
         private string PrivateDecrypt(string valueToDecrypt)
@@ -162,9 +160,7 @@ namespace SyreRio.Extensions.Extensions
             encryptedMemoryStream.Close();
             cryptoStream.Close();
 
-            var decryptStr = Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);
-
-            return decryptStr;
+            return Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);
         }
     }
 }
